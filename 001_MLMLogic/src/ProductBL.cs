@@ -1,0 +1,11 @@
+using MLM.Entities;
+
+namespace MLM.Logic
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class ProductBL
+    {
+    }
+}
