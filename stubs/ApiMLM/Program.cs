@@ -48,14 +48,14 @@ api.MapPost("/Login", (LoginRequest request) =>
 api.MapPost("/GetUserProfile", (RequestGetUserProfile request) =>
 {
     StubUser user = FindUser(request.UserId);
-    return user is null ? Fail(StatusCodes.Status404NotFound, "No se encontró el usuario") : Ok(user.Profile);
+    return user is null ? NotFound("el usuario") : Ok(user.Profile);
 });
 
 api.MapPost("/UpdateUser", (RequestUpdateUserProfile request) =>
 {
     StubUser user = FindUser(request.UserId);
     if (user is null)
-        return Fail(StatusCodes.Status404NotFound, "No se encontró el usuario");
+        return NotFound("el usuario");
     string missing = string.IsNullOrWhiteSpace(request.Names) ? "Nombres"
         : string.IsNullOrWhiteSpace(request.LastName) ? "Apellidos"
         : string.IsNullOrWhiteSpace(request.Mail) ? "Correo"
@@ -87,7 +87,7 @@ api.MapPost("/GetUserNetwork", (RequestUserNetwork request) =>
 {
     StubUser user = FindUser(request.UserId);
     if (user is null)
-        return Fail(StatusCodes.Status404NotFound, "No se encontró el usuario");
+        return NotFound("el usuario");
     List<StubUser> downline = Downline(user.UserId);
     int active = downline.Count(u => u.Active);
     NetworkFeedByUser feed = new NetworkFeedByUser { TotalEntrepreneurs = downline.Count, ActiveEntrepreneurs = active, NewEntrepreneurs = downline.Count(u => u.New), InactiveEntrepreneurs = downline.Count - active };
@@ -164,7 +164,7 @@ api.MapPost("/DetailPurchasesByPurchase", (RequestDetailPurchasesByPurchase requ
 {
     StubPurchase purchase = FindPurchase(request.PurchaseId);
     if (purchase is null)
-        return Fail(StatusCodes.Status404NotFound, "No se encontró la compra");
+        return NotFound("la compra");
     IEnumerable<DetailPurchaseByPurchase> lines = DetailLines(purchase).Select(l => new DetailPurchaseByPurchase
     {
         ProductName = l.ProductName,
@@ -182,7 +182,7 @@ api.MapPost("/DeletePurchase", (RequestDeletePurchase request) =>
 {
     StubPurchase purchase = FindPurchase(request.PurchaseId);
     if (purchase is null)
-        return Fail(StatusCodes.Status404NotFound, "No se encontró la compra");
+        return NotFound("la compra");
     if (purchase.StatusPurchase != "Pendiente")
         return Fail(StatusCodes.Status400BadRequest, "Solo se puede eliminar una compra pendiente de pago");
     data.Purchases.Remove(purchase);
@@ -193,7 +193,7 @@ api.MapPost("/SavePaymentDeposit", (RequestPaymentDeposit request) =>
 {
     StubPurchase purchase = FindPurchase(request.PurchaseId);
     if (purchase is null)
-        return Fail(StatusCodes.Status404NotFound, "No se encontró la compra");
+        return NotFound("la compra");
     if (string.IsNullOrWhiteSpace(request.ImageUrl))
         return Fail(StatusCodes.Status400BadRequest, "Adjunte el voucher del depósito");
     purchase.ImageUrl = request.ImageUrl;
@@ -215,7 +215,7 @@ api.MapPost("/GetIndexInformationWholesale", (RequestStoreId request) =>
 {
     AvailableBalanceForAdmin store = FindStore(request.StoreId);
     if (store is null)
-        return Fail(StatusCodes.Status404NotFound, "No se encontró la tienda");
+        return NotFound("la tienda");
     return Ok(new InformationWholesale { StoreId = store.StoreId, StoreName = store.StoreName, Amount = store.Amount, Commission = CommissionToBeCollected(store.StoreId) });
 });
 
@@ -264,7 +264,7 @@ api.MapPost("/PurchaseEditForAdmin", (RequestEditPurchaseAndDetail request) =>
 {
     StubPurchase purchase = FindPurchase(request.PurchaseId);
     if (purchase is null)
-        return Fail(StatusCodes.Status404NotFound, "No se encontró la compra");
+        return NotFound("la compra");
     return Ok(new EditPurchaseAdmin
     {
         PurchaseId = purchase.PurchaseId,
@@ -283,7 +283,7 @@ api.MapPost("/PurchaseEditForAdmin", (RequestEditPurchaseAndDetail request) =>
 api.MapPost("/GetPurchaseDetailForAdmin", (RequestEditPurchaseAndDetail request) =>
 {
     StubPurchase purchase = FindPurchase(request.PurchaseId);
-    return purchase is null ? Fail(StatusCodes.Status404NotFound, "No se encontró la compra") : Ok(DetailPage(purchase, request));
+    return purchase is null ? NotFound("la compra") : Ok(DetailPage(purchase, request));
 });
 
 api.MapPost("/UpdatePurchaseForAdmin", (RequestUpdatePurchaseAdmin request) =>
@@ -302,7 +302,7 @@ api.MapPost("/ApprobeShippingStatusPurchase", (RequestPurchaseId request) =>
 {
     StubPurchase purchase = FindPurchase(request.PurchaseId);
     if (purchase is null)
-        return Fail(StatusCodes.Status404NotFound, "No se encontró la compra");
+        return NotFound("la compra");
     purchase.ShippingStatus = "Aprobado";
     return Ok($"Envío de la compra {purchase.PurchaseId} aprobado");
 });
@@ -435,6 +435,8 @@ static string Number(double value) => value.ToString(CultureInfo.InvariantCultur
 static IResult Ok<T>(T data) => Results.Json(new ResponseModel<T> { data = data, error = false, message = "OK" });
 
 static IResult Fail(int statusCode, string message) => Results.Json(new ResponseBadRequest { Error = true, Message = message }, statusCode: statusCode);
+
+static IResult NotFound(string what) => Fail(StatusCodes.Status404NotFound, $"No se encontró {what}");
 
 // The asked page of the rows; TotalPages is the ceiling of rows / Size, at least 1.
 static List<T> Page<T>(IEnumerable<T> rows, int page, int size, out int totalPages)
