@@ -17,11 +17,11 @@ namespace MLM.Logic
             if (response.IsSuccessStatusCode)
             {
                 string responseBody = await response.Content.ReadAsStringAsync();
-                // No null check here, unlike the other calls: an empty success body makes this
-                // null and the next line throws.
                 var comissionPeriod = JsonConvert.DeserializeObject<ResponseModel<List<ComissionPeriodForComission>>>(responseBody);
                 // A JSON null data field passes through as null rather than an empty list.
-                return comissionPeriod.data;
+                if (comissionPeriod is not null)
+                    return comissionPeriod.data;
+                return new List<ComissionPeriodForComission>();
             }
             else
             {
@@ -40,15 +40,15 @@ namespace MLM.Logic
             if (response.IsSuccessStatusCode)
             {
                 string responseBody = await response.Content.ReadAsStringAsync();
-                // Same missing null check as the period call, so an empty body throws
-                // NullReferenceException here.
                 var commissionWholesaleByView = JsonConvert.DeserializeObject<ResponseModel<CommissionWholesaleByViewStore>>(responseBody);
-                return commissionWholesaleByView.data;
+                if (commissionWholesaleByView is not null)
+                    return commissionWholesaleByView.data;
+                return new CommissionWholesaleByViewStore();
             }
             else
             {
-                // A non-success status gives a default-constructed store object, which callers
-                // cannot tell apart from an empty result.
+                // A non-success status or an empty body gives a default-constructed store object,
+                // which callers cannot tell apart from an empty result.
                 return new CommissionWholesaleByViewStore();
             }
         }

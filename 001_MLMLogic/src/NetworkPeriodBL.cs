@@ -16,14 +16,13 @@ namespace MLM.Logic
             if (response.IsSuccessStatusCode)
             {
                 string responseBody = await response.Content.ReadAsStringAsync();
-                // Not null-checked: an empty success body makes this null and the next line
-                // throws.
                 var networkPeriod = JsonConvert.DeserializeObject<ResponseModel<List<NetworkPeriodForMLM>>>(responseBody);
-                return networkPeriod.data;
+                if (networkPeriod is not null)
+                    return networkPeriod.data;
+                return new List<NetworkPeriodForMLM>();
             }
             else
             {
-                // Only a non-success status yields an empty list.
                 return new List<NetworkPeriodForMLM>();
             }
         }

@@ -61,8 +61,7 @@ namespace MLM.Logic
         }
 
         /// <summary>
-        /// Unlike the paginated calls, there is no null check on the parsed envelope. A success
-        /// response with a null body throws NullReferenceException on the next access.
+        /// A success response with a null body yields an empty list, as a failed status does.
         /// </summary>
         public async Task<List<TypePurchases>> GetTypePurchases(ApiSettings appSettings, UserIdByTypePurchases request)
         {
@@ -77,7 +76,11 @@ namespace MLM.Logic
                 if (response.IsSuccessStatusCode)
                 {
                     var responseUser = JsonConvert.DeserializeObject<ResponseModel<List<TypePurchases>>>(await response.Content.ReadAsStringAsync());
-                    return responseUser.data;
+                    if (responseUser != null)
+                    {
+                        return responseUser.data;
+                    }
+                    return new();
                 }
                 else
                 {
@@ -89,8 +92,8 @@ namespace MLM.Logic
         }
 
         /// <summary>
-        /// GET with no body; the endpoint takes no request parameters. This has the same missing
-        /// null check on the envelope as GetTypePurchases.
+        /// GET with no body; the endpoint takes no request parameters. A null body yields an empty
+        /// list, as in GetTypePurchases.
         /// </summary>
         public async Task<List<TypePayment>> GetTypePayments(ApiSettings appSettings)
         {
@@ -103,7 +106,11 @@ namespace MLM.Logic
                 if (response.IsSuccessStatusCode)
                 {
                     var responseUser = JsonConvert.DeserializeObject<ResponseModel<List<TypePayment>>>(await response.Content.ReadAsStringAsync());
-                    return responseUser.data;
+                    if (responseUser != null)
+                    {
+                        return responseUser.data;
+                    }
+                    return new();
                 }
                 else
                 {

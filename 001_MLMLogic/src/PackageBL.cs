@@ -9,8 +9,7 @@ namespace MLM.Logic
     public class PackageBL
     {
         /// <summary>
-        /// No null check on the envelope: a success status with a null body throws. A failed status
-        /// yields an empty list.
+        /// A success status with a null body, like a failed status, yields an empty list.
         /// </summary>
         public async Task<List<PackageDropDown>> GetPackageDropDown(ApiSettings appSettings)
         {
@@ -22,7 +21,11 @@ namespace MLM.Logic
                 if (response.IsSuccessStatusCode)
                 {
                     var responseList = JsonConvert.DeserializeObject<ResponseModel<List<PackageDropDown>>>(await response.Content.ReadAsStringAsync());
-                    return responseList.data;
+                    if (responseList != null)
+                    {
+                        return responseList.data;
+                    }
+                    return new();
                 }
                 else
                 {

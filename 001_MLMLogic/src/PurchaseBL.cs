@@ -106,8 +106,7 @@ namespace MLM.Logic
         }
 
         /// <summary>
-        /// No null check on the parsed envelope, unlike the paginated methods. A failed status
-        /// yields an empty list.
+        /// A failed status or a null body yields an empty list.
         /// </summary>
         public async Task<List<TypePurchasesForEditPurchase>> GetTypePurchasesForEditPurchase(ApiSettings appSettings)
         {
@@ -119,7 +118,11 @@ namespace MLM.Logic
                 if (response.IsSuccessStatusCode)
                 {
                     var responseUser = JsonConvert.DeserializeObject<ResponseModel<List<TypePurchasesForEditPurchase>>>(await response.Content.ReadAsStringAsync());
-                    return responseUser.data;
+                    if (responseUser != null)
+                    {
+                        return responseUser.data;
+                    }
+                    return new();
                 }
                 else
                 {
@@ -142,7 +145,11 @@ namespace MLM.Logic
                 if (response.IsSuccessStatusCode)
                 {
                     var responseUser = JsonConvert.DeserializeObject<ResponseModel<List<TypePaymentForEditPurchase>>>(await response.Content.ReadAsStringAsync());
-                    return responseUser.data;
+                    if (responseUser != null)
+                    {
+                        return responseUser.data;
+                    }
+                    return new();
                 }
                 else
                 {

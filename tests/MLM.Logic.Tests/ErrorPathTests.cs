@@ -1,3 +1,5 @@
+using System.Net;
+using System.Net.Sockets;
 using MLM.Entities;
 using MLM.Entities.Request;
 
@@ -64,6 +66,45 @@ namespace MLM.Logic.Tests
             Assert.Equal("", await new OrderBL().DeletePurchase(refused, new RequestDeletePurchase { PurchaseId = 2 }));
             Assert.Equal("Error", await new PurchaseBL().DeletePurchase(refused, new RequestDeletePurchase { PurchaseId = 2 }));
             Assert.Equal("Error", await new OrderBL().ApprobeShippingStatusPurchase(refused, new RequestPurchaseId { PurchaseId = 2 }));
+        }
+
+        [Fact]
+        public async Task EmptySuccessBody_ListsGiveAnEmptyListAndTheStoreADefaultObject()
+        {
+            TcpListener freePort = new TcpListener(IPAddress.Loopback, 0);
+            freePort.Start();
+            string url = $"http://127.0.0.1:{((IPEndPoint)freePort.LocalEndpoint).Port}/";
+            freePort.Stop();
+            using HttpListener emptyServer = new HttpListener();
+            emptyServer.Prefixes.Add(url);
+            emptyServer.Start();
+            _ = Task.Run(async () =>
+            {
+                while (emptyServer.IsListening)
+                {
+                    (await emptyServer.GetContextAsync()).Response.Close();
+                }
+            });
+            ApiSettings empty = new ApiSettings
+            {
+                UrlGetComissionPeriodForComission = url,
+                UrlCommissionWholesaleByView = url,
+                UrlGetNetworkPeriodForMLM = url,
+                UrlGetAllPackagesForUserEdit = url,
+                UrlGetTypePurchases = url,
+                UrlGetTypePayments = url,
+                UrlTypePurchasesForEditPurchase = url,
+                UrlTypePaymentsForEditPurchase = url,
+            };
+
+            Assert.Empty(await new CommissionBL().GetComissionPeriodForComission(empty));
+            Assert.Equal(0, (await new CommissionBL().CommissionWholesaleByView(empty, new RequestCommissionWholesaleByViewStore { StoreId = 1 })).CommissionToBeCollected);
+            Assert.Empty(await new NetworkPeriodBL().GetNetworkPeriodForMLM(empty));
+            Assert.Empty(await new PackageBL().GetPackageDropDown(empty));
+            Assert.Empty(await new OrderBL().GetTypePurchases(empty, new UserIdByTypePurchases { UserId = 4 }));
+            Assert.Empty(await new OrderBL().GetTypePayments(empty));
+            Assert.Empty(await new PurchaseBL().GetTypePurchasesForEditPurchase(empty));
+            Assert.Empty(await new PurchaseBL().GetTypePaymentsForEditPurchase(empty));
         }
 
         [Fact]
