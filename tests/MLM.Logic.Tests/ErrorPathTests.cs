@@ -1,5 +1,4 @@
 using System.Net;
-using System.Net.Sockets;
 using MLM.Entities;
 using MLM.Entities.Request;
 
@@ -71,10 +70,7 @@ namespace MLM.Logic.Tests
         [Fact]
         public async Task EmptySuccessBody_ListsGiveAnEmptyListAndTheStoreADefaultObject()
         {
-            TcpListener freePort = new TcpListener(IPAddress.Loopback, 0);
-            freePort.Start();
-            string url = $"http://127.0.0.1:{((IPEndPoint)freePort.LocalEndpoint).Port}/";
-            freePort.Stop();
+            string url = $"http://127.0.0.1:{StandInFixture.FreePort()}/";
             using HttpListener emptyServer = new HttpListener();
             emptyServer.Prefixes.Add(url);
             emptyServer.Start();

@@ -25,11 +25,7 @@ namespace MLM.Logic.Tests
             {
                 root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
             }
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-
+            int port = FreePort();
             string configuration = typeof(StandInFixture).Assembly.GetCustomAttribute<AssemblyConfigurationAttribute>().Configuration;
             ProcessStartInfo start = new ProcessStartInfo("dotnet", $"ApiMLM.dll --urls http://127.0.0.1:{port}")
             {
@@ -44,6 +40,18 @@ namespace MLM.Logic.Tests
                 property.SetValue(Settings, new UriBuilder((string)property.GetValue(Settings)) { Host = "127.0.0.1", Port = port }.Uri.ToString());
             }
             WaitUntilAnswering(port);
+        }
+
+        /// <summary>
+        /// A loopback port that nothing listens on now.
+        /// </summary>
+        public static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
         }
 
         static void WaitUntilAnswering(int port)
