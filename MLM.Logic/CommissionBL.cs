@@ -87,11 +87,9 @@ namespace MLM.Logic
             if (response.IsSuccessStatusCode)
             {
                 string responseBody = await response.Content.ReadAsStringAsync();
-                // The variable name is reused from the movement query; it holds only a bool
-                // envelope.
-                var movementOfCommitteesWholesaleForUserPagination = JsonConvert.DeserializeObject<ResponseModel<bool>>(responseBody);
-                if (movementOfCommitteesWholesaleForUserPagination is not null)
-                    return movementOfCommitteesWholesaleForUserPagination.data;
+                var saveResponse = JsonConvert.DeserializeObject<ResponseModel<bool>>(responseBody);
+                if (saveResponse is not null)
+                    return saveResponse.data;
                 // An empty body counts as not saved.
                 return false;
             }

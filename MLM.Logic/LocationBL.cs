@@ -23,10 +23,10 @@ namespace MLM.Logic
             if (response.IsSuccessStatusCode)
             {
                 string responseBody = await response.Content.ReadAsStringAsync();
-                var dataDeparment = JsonConvert.DeserializeObject<ResponseModel<List<Department>>>(responseBody);
+                var dataDepartment = JsonConvert.DeserializeObject<ResponseModel<List<Department>>>(responseBody);
                 // Guards against a body that deserializes to null, such as an empty response.
-                if (dataDeparment is not null)
-                    return dataDeparment.data;
+                if (dataDepartment is not null)
+                    return dataDepartment.data;
                 return new List<Department>();
             }
             else
@@ -46,9 +46,9 @@ namespace MLM.Logic
             if (response.IsSuccessStatusCode)
             {
                 string responseBody = await response.Content.ReadAsStringAsync();
-                var dataProvice = JsonConvert.DeserializeObject<ResponseModel<List<Province>>>(responseBody);
-                if (dataProvice is not null)
-                    return dataProvice.data;
+                var dataProvince = JsonConvert.DeserializeObject<ResponseModel<List<Province>>>(responseBody);
+                if (dataProvince is not null)
+                    return dataProvince.data;
                 return new List<Province>();
             }
             else

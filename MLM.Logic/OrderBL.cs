@@ -44,12 +44,12 @@ namespace MLM.Logic
                 var response = await client.PostAsync(appSettings.UrlGetProductsByName, content);
                 if (response.IsSuccessStatusCode)
                 {
-                    var responseUser = JsonConvert.DeserializeObject<ResponseModel<GetProductsPagination>>(await response.Content.ReadAsStringAsync());
+                    var responseModel = JsonConvert.DeserializeObject<ResponseModel<GetProductsPagination>>(await response.Content.ReadAsStringAsync());
                     // A body of the literal JSON null deserializes to null. An envelope whose data
                     // is missing still returns null data to the caller.
-                    if (responseUser != null)
+                    if (responseModel != null)
                     {
-                        return responseUser.data;
+                        return responseModel.data;
                     }
                     return alternativeResponse;
                 }
@@ -75,10 +75,10 @@ namespace MLM.Logic
                 var response = await client.PostAsync(appSettings.UrlGetTypePurchases, content);
                 if (response.IsSuccessStatusCode)
                 {
-                    var responseUser = JsonConvert.DeserializeObject<ResponseModel<List<TypePurchases>>>(await response.Content.ReadAsStringAsync());
-                    if (responseUser != null)
+                    var responseModel = JsonConvert.DeserializeObject<ResponseModel<List<TypePurchases>>>(await response.Content.ReadAsStringAsync());
+                    if (responseModel != null)
                     {
-                        return responseUser.data;
+                        return responseModel.data;
                     }
                     return new();
                 }
@@ -105,10 +105,10 @@ namespace MLM.Logic
                 var response = await client.GetAsync(url);
                 if (response.IsSuccessStatusCode)
                 {
-                    var responseUser = JsonConvert.DeserializeObject<ResponseModel<List<TypePayment>>>(await response.Content.ReadAsStringAsync());
-                    if (responseUser != null)
+                    var responseModel = JsonConvert.DeserializeObject<ResponseModel<List<TypePayment>>>(await response.Content.ReadAsStringAsync());
+                    if (responseModel != null)
                     {
-                        return responseUser.data;
+                        return responseModel.data;
                     }
                     return new();
                 }
@@ -135,10 +135,10 @@ namespace MLM.Logic
                 var response = await client.PostAsync(appSettings.UrlSavePurchase, content);
                 if (response.IsSuccessStatusCode)
                 {
-                    var responseUser = JsonConvert.DeserializeObject<ResponseModel<ResponseSavePurchase>>(await response.Content.ReadAsStringAsync());
-                    if (responseUser != null)
+                    var responseModel = JsonConvert.DeserializeObject<ResponseModel<ResponseSavePurchase>>(await response.Content.ReadAsStringAsync());
+                    if (responseModel != null)
                     {
-                        return responseUser.data;
+                        return responseModel.data;
                     }
                     // Reached when the success body parses to null; it is reported the same way as
                     // an HTTP failure.
@@ -180,10 +180,10 @@ namespace MLM.Logic
                 var response = await client.PostAsync(appSettings.UrlPurchasesByUser, content);
                 if (response.IsSuccessStatusCode)
                 {
-                    var responseUser = JsonConvert.DeserializeObject<ResponseModel<GetPurchasesByUserPagination>>(await response.Content.ReadAsStringAsync());
-                    if (responseUser != null)
+                    var responseModel = JsonConvert.DeserializeObject<ResponseModel<GetPurchasesByUserPagination>>(await response.Content.ReadAsStringAsync());
+                    if (responseModel != null)
                     {
-                        return responseUser.data;
+                        return responseModel.data;
                     }
                     return alternativeResponse;
                 }
@@ -216,10 +216,10 @@ namespace MLM.Logic
                 var response = await client.PostAsync(appSettings.UrlDetailPurchasesByPurchase, content);
                 if (response.IsSuccessStatusCode)
                 {
-                    var responseUser = JsonConvert.DeserializeObject<ResponseModel<GetDetailPurchaseByPurchasePagination>>(await response.Content.ReadAsStringAsync());
-                    if (responseUser != null)
+                    var responseModel = JsonConvert.DeserializeObject<ResponseModel<GetDetailPurchaseByPurchasePagination>>(await response.Content.ReadAsStringAsync());
+                    if (responseModel != null)
                     {
-                        return responseUser.data;
+                        return responseModel.data;
                     }
                     return alternativeResponse;
                 }
@@ -246,10 +246,10 @@ namespace MLM.Logic
                 var response = await client.PostAsync(appSettings.UrlDeletePurchase, content);
                 if (response.IsSuccessStatusCode)
                 {
-                    var responseUser = JsonConvert.DeserializeObject<ResponseModel<string>>(await response.Content.ReadAsStringAsync());
-                    if (responseUser != null)
+                    var responseModel = JsonConvert.DeserializeObject<ResponseModel<string>>(await response.Content.ReadAsStringAsync());
+                    if (responseModel != null)
                     {
-                        return responseUser.data;
+                        return responseModel.data;
                     }
                     return "";
                 }
@@ -275,10 +275,10 @@ namespace MLM.Logic
                 var response = await client.PostAsync(appSettings.UrlSavePaymentDeposit, content);
                 if (response.IsSuccessStatusCode)
                 {
-                    var responseUser = JsonConvert.DeserializeObject<ResponseModel<string>>(await response.Content.ReadAsStringAsync());
-                    if (responseUser != null)
+                    var responseModel = JsonConvert.DeserializeObject<ResponseModel<string>>(await response.Content.ReadAsStringAsync());
+                    if (responseModel != null)
                     {
-                        return responseUser.data;
+                        return responseModel.data;
                     }
                     return "";
                 }
@@ -310,10 +310,10 @@ namespace MLM.Logic
                 var response = await client.PostAsync(appSettings.UrlGetWholesaleOrderHistorical, content);
                 if (response.IsSuccessStatusCode)
                 {
-                    var responseUser = JsonConvert.DeserializeObject<ResponseModel<GetWholesaleOrderHistoricalPagination>>(await response.Content.ReadAsStringAsync());
-                    if (responseUser != null)
+                    var responseModel = JsonConvert.DeserializeObject<ResponseModel<GetWholesaleOrderHistoricalPagination>>(await response.Content.ReadAsStringAsync());
+                    if (responseModel != null)
                     {
-                        return responseUser.data;
+                        return responseModel.data;
                     }
                     return alternativeResponse;
                 }
@@ -340,10 +340,10 @@ namespace MLM.Logic
                 var response = await client.PostAsync(appSettings.UrlGetIndexInformationWholesale, content);
                 if (response.IsSuccessStatusCode)
                 {
-                    var responseUser = JsonConvert.DeserializeObject<ResponseModel<InformationWholesale>>(await response.Content.ReadAsStringAsync());
-                    if (responseUser != null)
+                    var responseModel = JsonConvert.DeserializeObject<ResponseModel<InformationWholesale>>(await response.Content.ReadAsStringAsync());
+                    if (responseModel != null)
                     {
-                        return responseUser.data;
+                        return responseModel.data;
                     }
                     return new();
                 }
@@ -371,10 +371,10 @@ namespace MLM.Logic
                 var response = await client.PostAsync(appSettings.UrlApprobeShippingStatusPurchase, content);
                 if (response.IsSuccessStatusCode)
                 {
-                    var responseUser = JsonConvert.DeserializeObject<ResponseModel<string>>(await response.Content.ReadAsStringAsync());
-                    if (responseUser != null)
+                    var responseModel = JsonConvert.DeserializeObject<ResponseModel<string>>(await response.Content.ReadAsStringAsync());
+                    if (responseModel != null)
                     {
-                        return responseUser.data;
+                        return responseModel.data;
                     }
                     return "Error";
                 }
@@ -407,10 +407,10 @@ namespace MLM.Logic
                 var response = await client.PostAsync(appSettings.UrlGetPurchaseDetailForAdmin, content);
                 if (response.IsSuccessStatusCode)
                 {
-                    var responseUser = JsonConvert.DeserializeObject<ResponseModel<GetPurchaseDetailForAdminPagination>>(await response.Content.ReadAsStringAsync());
-                    if (responseUser != null)
+                    var responseModel = JsonConvert.DeserializeObject<ResponseModel<GetPurchaseDetailForAdminPagination>>(await response.Content.ReadAsStringAsync());
+                    if (responseModel != null)
                     {
-                        return responseUser.data;
+                        return responseModel.data;
                     }
                     return alternativeResponse;
                 }
@@ -442,10 +442,10 @@ namespace MLM.Logic
                 var response = await client.PostAsync(appSettings.UrlGetDetailStoreInventoryByStoreId, content);
                 if (response.IsSuccessStatusCode)
                 {
-                    var responseUser = JsonConvert.DeserializeObject<ResponseModel<GetDetailStoreInventoryForAdminPagination>>(await response.Content.ReadAsStringAsync());
-                    if (responseUser != null)
+                    var responseModel = JsonConvert.DeserializeObject<ResponseModel<GetDetailStoreInventoryForAdminPagination>>(await response.Content.ReadAsStringAsync());
+                    if (responseModel != null)
                     {
-                        return responseUser.data;
+                        return responseModel.data;
                     }
                     return alternativeResponse;
                 }

@@ -32,10 +32,10 @@ namespace MLM.Logic
                 var response = await client.PostAsync(appSettings.UrlPurchaseForAdmin, content);
                 if (response.IsSuccessStatusCode)
                 {
-                    var responseUser = JsonConvert.DeserializeObject<ResponseModel<GetPurchaseForAdminPagination>>(await response.Content.ReadAsStringAsync());
-                    if (responseUser != null)
+                    var responseModel = JsonConvert.DeserializeObject<ResponseModel<GetPurchaseForAdminPagination>>(await response.Content.ReadAsStringAsync());
+                    if (responseModel != null)
                     {
-                        return responseUser.data;
+                        return responseModel.data;
                     }
                     return alternativeResponse;
                 }
@@ -62,10 +62,10 @@ namespace MLM.Logic
                 var response = await client.PostAsync(appSettings.UrlPurchaseEditForAdmin, content);
                 if (response.IsSuccessStatusCode)
                 {
-                    var responseUser = JsonConvert.DeserializeObject<ResponseModel<EditPurchaseAdmin>>(await response.Content.ReadAsStringAsync());
-                    if (responseUser != null)
+                    var responseModel = JsonConvert.DeserializeObject<ResponseModel<EditPurchaseAdmin>>(await response.Content.ReadAsStringAsync());
+                    if (responseModel != null)
                     {
-                        return responseUser.data;
+                        return responseModel.data;
                     }
                     return new() { PurchaseDetailPagination = new() { Page = 1, Size = 1, TotalPages = 1 } };
                 }
@@ -91,10 +91,10 @@ namespace MLM.Logic
                 var response = await client.PostAsync(appSettings.UrlUpdatePurchaseForAdmin, content);
                 if (response.IsSuccessStatusCode)
                 {
-                    var responseUser = JsonConvert.DeserializeObject<ResponseModel<bool>>(await response.Content.ReadAsStringAsync());
-                    if (responseUser != null)
+                    var responseModel = JsonConvert.DeserializeObject<ResponseModel<bool>>(await response.Content.ReadAsStringAsync());
+                    if (responseModel != null)
                     {
-                        return responseUser.data;
+                        return responseModel.data;
                     }
                     return false;
                 }
@@ -117,10 +117,10 @@ namespace MLM.Logic
                 var response = await client.GetAsync(appSettings.UrlTypePurchasesForEditPurchase);
                 if (response.IsSuccessStatusCode)
                 {
-                    var responseUser = JsonConvert.DeserializeObject<ResponseModel<List<TypePurchasesForEditPurchase>>>(await response.Content.ReadAsStringAsync());
-                    if (responseUser != null)
+                    var responseModel = JsonConvert.DeserializeObject<ResponseModel<List<TypePurchasesForEditPurchase>>>(await response.Content.ReadAsStringAsync());
+                    if (responseModel != null)
                     {
-                        return responseUser.data;
+                        return responseModel.data;
                     }
                     return new();
                 }
@@ -144,10 +144,10 @@ namespace MLM.Logic
                 var response = await client.GetAsync(url);
                 if (response.IsSuccessStatusCode)
                 {
-                    var responseUser = JsonConvert.DeserializeObject<ResponseModel<List<TypePaymentForEditPurchase>>>(await response.Content.ReadAsStringAsync());
-                    if (responseUser != null)
+                    var responseModel = JsonConvert.DeserializeObject<ResponseModel<List<TypePaymentForEditPurchase>>>(await response.Content.ReadAsStringAsync());
+                    if (responseModel != null)
                     {
-                        return responseUser.data;
+                        return responseModel.data;
                     }
                     return new();
                 }
@@ -180,10 +180,10 @@ namespace MLM.Logic
                 var response = await client.PostAsync(appSettings.UrlGetPurchaseDetailForAdmin, content);
                 if (response.IsSuccessStatusCode)
                 {
-                    var responseUser = JsonConvert.DeserializeObject<ResponseModel<GetPurchaseDetailForAdminPagination>>(await response.Content.ReadAsStringAsync());
-                    if (responseUser != null)
+                    var responseModel = JsonConvert.DeserializeObject<ResponseModel<GetPurchaseDetailForAdminPagination>>(await response.Content.ReadAsStringAsync());
+                    if (responseModel != null)
                     {
-                        return responseUser.data;
+                        return responseModel.data;
                     }
                     return alternativeResponse;
                 }
@@ -209,10 +209,10 @@ namespace MLM.Logic
                 var response = await client.PostAsync(appSettings.UrlGeneratePurchaseReport, content);
                 if (response.IsSuccessStatusCode)
                 {
-                    var responseUser = JsonConvert.DeserializeObject<ResponseModel<string>>(await response.Content.ReadAsStringAsync());
-                    if (responseUser != null)
+                    var responseModel = JsonConvert.DeserializeObject<ResponseModel<string>>(await response.Content.ReadAsStringAsync());
+                    if (responseModel != null)
                     {
-                        return responseUser.data;
+                        return responseModel.data;
                     }
                     return "";
                 }
@@ -239,10 +239,10 @@ namespace MLM.Logic
                 var response = await client.PostAsync(appSettings.UrlGenerateDetailPurchaseReport, content);
                 if (response.IsSuccessStatusCode)
                 {
-                    var responseUser = JsonConvert.DeserializeObject<ResponseModel<string>>(await response.Content.ReadAsStringAsync());
-                    if (responseUser != null)
+                    var responseModel = JsonConvert.DeserializeObject<ResponseModel<string>>(await response.Content.ReadAsStringAsync());
+                    if (responseModel != null)
                     {
-                        return responseUser.data;
+                        return responseModel.data;
                     }
                     return "";
                 }
@@ -269,10 +269,10 @@ namespace MLM.Logic
                 var response = await client.PostAsync(appSettings.UrlDeletePurchase, content);
                 if (response.IsSuccessStatusCode)
                 {
-                    var responseUser = JsonConvert.DeserializeObject<ResponseModel<string>>(await response.Content.ReadAsStringAsync());
-                    if (responseUser != null)
+                    var responseModel = JsonConvert.DeserializeObject<ResponseModel<string>>(await response.Content.ReadAsStringAsync());
+                    if (responseModel != null)
                     {
-                        return responseUser.data;
+                        return responseModel.data;
                     }
                     return "Error";
                 }
