@@ -100,9 +100,8 @@ namespace MLM.Logic
             using (var client = new HttpClient())
             {
                 client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", appSettings.AuthToken);
-                string url = appSettings.UrlGetTypePayments;
 
-                var response = await client.GetAsync(url);
+                var response = await client.GetAsync(appSettings.UrlGetTypePayments);
                 if (response.IsSuccessStatusCode)
                 {
                     var responseModel = JsonConvert.DeserializeObject<ResponseModel<List<TypePayment>>>(await response.Content.ReadAsStringAsync());

@@ -139,9 +139,8 @@ namespace MLM.Logic
             using (var client = new HttpClient())
             {
                 client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", appSettings.AuthToken);
-                string url = appSettings.UrlTypePaymentsForEditPurchase;
 
-                var response = await client.GetAsync(url);
+                var response = await client.GetAsync(appSettings.UrlTypePaymentsForEditPurchase);
                 if (response.IsSuccessStatusCode)
                 {
                     var responseModel = JsonConvert.DeserializeObject<ResponseModel<List<TypePaymentForEditPurchase>>>(await response.Content.ReadAsStringAsync());
